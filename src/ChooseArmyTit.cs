@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ChooseArmyTit : MonoBehaviour {
+
+	public int stageID;
+}

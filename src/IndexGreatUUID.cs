@@ -1,0 +1,4 @@
+public class IndexGreatUUID {
+
+	public static string jiamistr = Global.jiami (Global.UUID);
+}
