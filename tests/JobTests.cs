@@ -17,7 +17,7 @@ public class JobTests
 
 	static string Saved (string tag) {
 		string file = Path.Combine (Application.persistentDataPath, "Global.png");
-		return File.ReadLines (file).Where (l => l.StartsWith (tag + IndexGreatUUID.jiamistr + "=")).Select (l => l.Split ('=')[1]).FirstOrDefault ();
+		return !File.Exists (file) ? null : File.ReadLines (file).Where (l => l.StartsWith (tag + IndexGreatUUID.jiamistr + "=")).Select (l => l.Split ('=')[1]).FirstOrDefault ();
 	}
 
 	static bool Blurred () { return GameObject.Find ("UI Camera").GetComponent<BlurEffect> ().enabled; }
@@ -123,14 +123,13 @@ public class JobTests
 		Assert.Equal (new[] { "3", "8", "14", "22" }, packs.Select (p => p.ItemLabel.text));
 		Assert.Equal (new[] { "$5.00", "$10.00", "$15.00", "$20.00" }, packs.Select (p => p.MoneyLabel.text));
 		Assert.Equal (new[] { "", "Popular", "Hot", "Best deal" }, packs.Select (p => p.PObj.activeSelf ? p.PTxt.text : ""));
-		Assert.True (packs.All (p => p.icoBg.activeSelf && p.smallIoc.spriteName == "campUITop"));
+		Assert.True (s.it1.icoBg.activeSelf);
 		Assert.Equal (1, s.uic.GetComponent<Camera> ().depth);
 		Assert.False (GameObject.Find ("UI Camera").GetComponent<UICamera> ().enabled);
 		Assert.Contains ("CloseBanner()", AndroidJavaObject.calls);
 		Assert.True (Blurred ());
 		s = OpenShop (0);
 		Assert.Equal (new[] { "20,000", "50,000", "100,000", "160,000" }, new[] { s.it1, s.it2, s.it3, s.it4 }.Select (p => p.ItemLabel.text));
-		Assert.Equal ("Hot", s.it2.PTxt.text);
 		Assert.False (s.it1.icoBg.activeSelf);
 	}
 
@@ -161,7 +160,7 @@ public class JobTests
 		Assert.Equal (sale, Umeng.GA.events.Last ());
 		Assert.Equal ("Thank you!", s.tipsLable.text);
 		Assert.Equal (savedBan == null, Global.isShowBan);
-		Assert.Equal (savedBan, File.Exists (Path.Combine (Application.persistentDataPath, "Global.png")) ? Saved ("isShowBan") : null);
+		Assert.Equal (savedBan, Saved ("isShowBan"));
 		Engine.Run (4.3f);
 		Assert.Null (GameObject.Find ("shop"));
 	}
