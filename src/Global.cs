@@ -43,14 +43,16 @@ public class Global {
 	}
 
 	public static void blurBg () {
-		foreach (BlurEffect blur in Object.FindObjectsOfType (typeof (BlurEffect))) {
-			blur.enabled = true;
-		}
+		blur (true);
 	}
 
 	public static void blurBgCancen () {
-		foreach (BlurEffect blur in Object.FindObjectsOfType (typeof (BlurEffect))) {
-			blur.enabled = false;
+		blur (false);
+	}
+
+	static void blur (bool on) {
+		foreach (BlurEffect effect in Object.FindObjectsOfType (typeof (BlurEffect))) {
+			effect.enabled = on;
 		}
 	}
 

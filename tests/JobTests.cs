@@ -13,6 +13,7 @@ public class JobTests
 		Global.isUI = false;
 		Global.MusicEff = Global.SoundEff = Global.isShowBan = true;
 		AndroidJavaObject.calls.Clear ();
+		AndroidJavaObject.paid = false;
 	}
 
 	static string Saved (string tag) {
@@ -155,7 +156,6 @@ public class JobTests
 		int before = int.Parse (Global.GetItems10 (item));
 		AndroidJavaObject.paid = true;
 		new[] { s.it1, s.it2, s.it3, s.it4 }[pack].doBuyBrige ();
-		AndroidJavaObject.paid = false;
 		Assert.Equal (before + count, int.Parse (Global.GetItems10 (item)));
 		Assert.Equal (sale, Umeng.GA.events.Last ());
 		Assert.Equal ("Thank you!", s.tipsLable.text);
