@@ -325,11 +325,10 @@ namespace UnityEngine
 
 		public void Call (string methodName, params object[] args) {
 			calls.Add (methodName + "(" + string.Join (",", args) + ")");
-			if (methodName == "buy" && paid) {
-				GameObject.Find ("shop").SendMessage ("dopayB");
-			} else if (methodName == "buy") {
-				GameObject.Find ("shop").SendMessage ("docancen", "Payment cancelled");
-			}
+			if (methodName != "buy") return;
+			GameObject shop = GameObject.Find ("shop");
+			if (paid) shop.SendMessage ("dopayB");
+			else shop.SendMessage ("docancen", "Payment cancelled");
 		}
 	}
 
