@@ -158,8 +158,12 @@ namespace UnityEngine
 			return c;
 		}
 
+		internal MethodInfo Method (string name) {
+			return GetType ().GetMethod (name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+		}
+
 		internal void Send (string method, object value = null) {
-			MethodInfo m = GetType ().GetMethod (method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			MethodInfo m = Method (method);
 			if (m != null) m.Invoke (this, m.GetParameters ().Length == 0 ? null : new[] { value });
 		}
 	}
@@ -195,7 +199,7 @@ namespace UnityEngine
 		List<IEnumerator> routines = new List<IEnumerator> ();
 
 		public void StartCoroutine (string methodName) {
-			IEnumerator e = (IEnumerator)GetType ().GetMethod (methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke (this, null);
+			IEnumerator e = (IEnumerator)Method (methodName).Invoke (this, null);
 			if (e.MoveNext ()) routines.Add (e);
 		}
 
