@@ -13,14 +13,12 @@ public class lvDian : MonoBehaviour
 	public tk2dTextMesh shuzi2;
 
 	private tk2dButton tk2dbutton;
-	private GameObject ttttoo;
+	private GameObject chooseArmyTitPrefab;
 
 	void Start () { 
-		ttttoo = (GameObject)Resources.Load ("UI/ChooseArmyTit");
+		chooseArmyTitPrefab = (GameObject)Resources.Load ("UI/ChooseArmyTit");
 
 		tk2dbutton = GetComponent<tk2dButton> ();
-
-		tk2dSprite tk2dspUnlock = unlock.GetComponent <tk2dSprite>();
 
 		if (Global.LevelNow == thisID && thisID == Global.LevelUnlock) {			
 			now.SetActive (true); unlock.SetActive (false); locked.SetActive (false);
@@ -77,8 +75,7 @@ public class lvDian : MonoBehaviour
 			gohere ();
 			shuzi1.scale = new Vector3(0.32f,0.32f,1);
 			shuzi1.transform.localPosition = new Vector3(0.03645611f,-0.2649765f,-0.2000021f);
-			tk2dSprite tk2dspUnlocksssss = now.GetComponent <tk2dSprite>();
-			tk2dspUnlocksssss.color = new Color32(255,192,91,255);
+			now.GetComponent <tk2dSprite>().color = new Color32(255,192,91,255);
 				}
 
 		shuzi2.color = Color.yellow;
@@ -109,9 +106,8 @@ public class lvDian : MonoBehaviour
 			NGUITools.PlaySound (Global.ADO_Click);
 			gohere ();
 			Global.LevelNow = thisID;
-				GameObject obg = Instantiate(ttttoo) as GameObject;		
-				ChooseArmyTit obgs = obg.GetComponent <ChooseArmyTit>();
-				obgs.stageID = Global.LevelNow;
+				GameObject tit = Instantiate(chooseArmyTitPrefab) as GameObject;		
+				tit.GetComponent <ChooseArmyTit>().stageID = Global.LevelNow;
 			
 		} 
 	}
