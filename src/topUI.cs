@@ -30,8 +30,8 @@ public class topUI : MonoBehaviour {
 	}
 
 	public void getDemAndLife(){
-		conisTxt.text = (int.Parse(Global.GetItems10(ItemsEnum.bsc))).ToString("#,##0");
-		campTxt.text = Global.GetItems10(ItemsEnum.Life).ToString();
+		conisTxt.text = int.Parse(Global.GetItems10(ItemsEnum.bsc)).ToString("#,##0");
+		campTxt.text = Global.GetItems10(ItemsEnum.Life);
 	}
 
 	public void backtoIndex(){
@@ -42,15 +42,13 @@ public class topUI : MonoBehaviour {
 
     public void buyCoins() {
 		NGUITools.PlaySound(Global.ADO_Click);
-		GameObject obg = (GameObject)Instantiate(Resources.Load("UI/shop"));	
-		shop obgs = obg.GetComponent <shop>();
-		obgs.shopType = 0;
+		GameObject shopObj = (GameObject)Instantiate(Resources.Load("UI/shop"));	
+		shopObj.GetComponent <shop>().shopType = 0;
     }
 
 	public void buyCamps() {
 		NGUITools.PlaySound(Global.ADO_Click);
-		GameObject obg = (GameObject)Instantiate(Resources.Load("UI/shop"));	
-		shop obgs = obg.GetComponent <shop>();
-		obgs.shopType = 1;
+		GameObject shopObj = (GameObject)Instantiate(Resources.Load("UI/shop"));	
+		shopObj.GetComponent <shop>().shopType = 1;
 	}
 }
