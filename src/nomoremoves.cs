@@ -11,7 +11,7 @@ public class nomoremoves : MonoBehaviour {
 	void Start () {
 		contet.transform.localScale = Vector3.zero;
 
-		LeanTween.scale (contet.gameObject, Vector3.one, 0.2f).setEase (LeanTweenType.easeOutBack);
+		LeanTween.scale (contet, Vector3.one, 0.2f).setEase (LeanTweenType.easeOutBack);
 
 		iTween.ValueTo(gameObject, iTween.Hash("from",0f,"to",1f,"time",3,"onupdate","doalpha"));
 
@@ -23,7 +23,7 @@ public class nomoremoves : MonoBehaviour {
 	IEnumerator dostart(){
 
 		yield return new WaitForSeconds(2.8f);
-		LeanTween.scale (contet.gameObject, Vector3.zero, 0.1f).setEase (LeanTweenType.easeInBack);
+		LeanTween.scale (contet, Vector3.zero, 0.1f).setEase (LeanTweenType.easeInBack);
 
 	}
 
