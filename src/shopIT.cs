@@ -10,7 +10,7 @@ public class shopIT : MonoBehaviour {
 	public GameObject PObj;
 	public UILabel PTxt;
 	public UILabel noAds;
-	public UnityEngine.GameObject icoBg;
+	public GameObject icoBg;
 	public UISprite smallIoc;
 
 	public shop sp;
@@ -48,42 +48,42 @@ public class shopIT : MonoBehaviour {
 		case shopItems.Coins20000://1
 			ItemLabel.text = "20,000";	
 			smallIoc.spriteName = "CoinsIco";	
-			icoBg.gameObject.SetActive(false);		
+			icoBg.SetActive(false);		
 			break;		
 		case shopItems.Coins50000://2
 			ItemLabel.text = "50,000";
 			smallIoc.spriteName = "CoinsIco";
-			icoBg.gameObject.SetActive(false);
+			icoBg.SetActive(false);
 			break;
 		case shopItems.Coins250000://3
 			ItemLabel.text = "100,000";
 			smallIoc.spriteName = "CoinsIco";
-			icoBg.gameObject.SetActive(false);
+			icoBg.SetActive(false);
 			break;
 		case shopItems.Coins1200000://4
 			ItemLabel.text = "160,000";
 			smallIoc.spriteName = "CoinsIco";
-			icoBg.gameObject.SetActive(false);
+			icoBg.SetActive(false);
 			break;
 		case shopItems.Life3://5
 			ItemLabel.text = "3";
 			smallIoc.spriteName = "campUITop";
-			icoBg.gameObject.SetActive(true);
+			icoBg.SetActive(true);
 			break;
 		case shopItems.Life8://6
 			ItemLabel.text = "8";
 			smallIoc.spriteName = "campUITop";
-			icoBg.gameObject.SetActive(true);
+			icoBg.SetActive(true);
 			break;
 		case shopItems.Life20://7
 			ItemLabel.text = "14";
 			smallIoc.spriteName = "campUITop";
-			icoBg.gameObject.SetActive(true);
+			icoBg.SetActive(true);
 			break;
 		case shopItems.Life50://8
 			ItemLabel.text = "22";
 			smallIoc.spriteName = "campUITop";
-			icoBg.gameObject.SetActive(true);
+			icoBg.SetActive(true);
 			break;
 		}
 
