@@ -52,7 +52,7 @@ public class shop : MonoBehaviour {
 		
 		uca.depth = max+1;
 
-		LeanTween.scale (container.gameObject, new Vector3(1,1,1), 0.2f).setEase(LeanTweenType.easeOutBack);
+		LeanTween.scale (container.gameObject, Vector3.one, 0.2f).setEase(LeanTweenType.easeOutBack);
 		
 		Global.isUI = true;
 
@@ -210,23 +210,23 @@ public class shop : MonoBehaviour {
 
 	void closeTit(){
 		
-		LeanTween.scale(container.gameObject, new Vector3(0, 0, 1), 0.2f).setEase (LeanTweenType.easeInBack).setOnComplete (Behitdone);
+		LeanTween.scale(container.gameObject, new Vector3(0, 0, 1), 0.2f).setEase (LeanTweenType.easeInBack).setOnComplete (closeDone);
 		
 	}
 
-	void Behitdone() 
+	void closeDone() 
 	{	
 		Global.blurBgCancen ();
 		container.gameObject.SetActive (false);
 		uic.GetComponent<Camera> ().depth = -1;
 		
 		float max = -1;
-		UICamera max2 = null;
+		UICamera maxCam = null;
 		foreach (UICamera obj in Array){
 			if(obj != null){
-				if((obj.gameObject).GetInstanceID () != gameObject.GetInstanceID () && max < obj.GetComponent<Camera>().depth){
+				if(obj.gameObject.GetInstanceID () != gameObject.GetInstanceID () && max < obj.GetComponent<Camera>().depth){
 					max = obj.GetComponent<Camera>().depth;
-					max2 = obj;
+					maxCam = obj;
 				}
 			}
 		}
@@ -236,8 +236,8 @@ public class shop : MonoBehaviour {
 			JMFUtils.gm.isGameUIZhanting = false;
 		}
 		
-		if(max2 != null){
-			max2.enabled = true;
+		if(maxCam != null){
+			maxCam.enabled = true;
 		}
 		
 		Global.isUI = false;
