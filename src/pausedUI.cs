@@ -24,7 +24,7 @@ public class pausedUI : MonoBehaviour {
 
 		ispaused = true;
         
-		LeanTween.scale(container.gameObject,new Vector3(1,1,1),0.2f).setEase(LeanTweenType.easeOutBack).setOnComplete(stcom);
+		LeanTween.scale(container.gameObject,Vector3.one,0.2f).setEase(LeanTweenType.easeOutBack).setOnComplete(openDone);
 		
 		if(!Global.MusicEff){
 			musicb.color = new Color(0.4f,0.01f,0.4f,1);
@@ -58,7 +58,7 @@ public class pausedUI : MonoBehaviour {
 		activity.Call("Pause");
 	}
 
-	void stcom(){
+	void openDone(){
 		Time.timeScale = 0.00001f;
     }
 
@@ -119,10 +119,10 @@ public class pausedUI : MonoBehaviour {
     private void closeTit() {
 		Time.timeScale = 1;
 	
-        LeanTween.scale(container.gameObject, new Vector3(0, 0, 1), 0.2f).setEase(LeanTweenType.easeInBack).setOnComplete(Behitdone);
+        LeanTween.scale(container.gameObject, new Vector3(0, 0, 1), 0.2f).setEase(LeanTweenType.easeInBack).setOnComplete(closeDone);
     }
 
-    void Behitdone() {
+    void closeDone() {
 
 		Global.blurBgCancen ();
 
@@ -171,7 +171,7 @@ public class pausedUI : MonoBehaviour {
 
 	public void recText(string txt){
 		rectxt.text = txt;
-		rectxt.color = new Color32(255,255,255,255);
+		rectxt.color = Color.white;
 		TweenAlpha.Begin(rectxt.gameObject,3,0);
 	}
 }
