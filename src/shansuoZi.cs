@@ -9,7 +9,7 @@ public class shansuoZi : MonoBehaviour {
 
 	public SkeletonAnimation biao;
 	
-	private tk2dTextMesh teptxt;
+	private tk2dTextMesh fadingText;
 
 	// Use this for initialization
 	void Start () {
@@ -84,7 +84,7 @@ public class shansuoZi : MonoBehaviour {
 
 		LeanTween.moveLocalY(wenzi.gameObject,wenzi.transform.localPosition.y - 3,0.5f).setEase(LeanTweenType.easeInBack);
 		
-		teptxt = wenzi.GetComponent <tk2dTextMesh>();
+		fadingText = wenzi;
 		
 		iTween.ValueTo (gameObject, iTween.Hash ("from", 1f, "to", 0f, "time",0.46f, "onupdate", "doalpha1", "EaseType", "easeOutCubic"));
 	}
@@ -96,7 +96,7 @@ public class shansuoZi : MonoBehaviour {
 		tempwz.transform.localPosition = new Vector3(0,0,0.1f);
 		LeanTween.scale(tempwz,new Vector3(2,2,1),0.5f);
 		
-		teptxt = tempwz.GetComponent <tk2dTextMesh>();
+		fadingText = tempwz.GetComponent <tk2dTextMesh>();
 		
 		iTween.ValueTo (gameObject, iTween.Hash ("from", 1f, "to", 0f, "time",0.46f, "onupdate", "doalpha1", "EaseType", "easeOutCubic"));
 		
@@ -105,7 +105,7 @@ public class shansuoZi : MonoBehaviour {
 	}
 	
 	void doalpha1(float val){		
-		teptxt.color = new Color(teptxt.color.r,teptxt.color.g,teptxt.color.b,val);		
+		fadingText.color = new Color(fadingText.color.r,fadingText.color.g,fadingText.color.b,val);		
 	}
 
 }
